@@ -7,8 +7,16 @@ namespace MellaRix
 {
     static public class UI
     {
+        /// <summary>
+        /// 地図の表示範囲の幅と高さを保ったまま、(x, y)を中心にする
+        /// </summary>
         public static void ToPoint(AxMapWinGIS.AxMap axMap1, double x, double y)
         {
+            Extents extents = (Extents)axMap1.Extents;
+            double width = extents.xMax - extents.xMin;
+            double height = extents.yMax - extents.yMin;
+            extents.SetBounds(x - width / 2, y - height / 2, 0, x + width / 2, y + height / 2, 0);
+            axMap1.Extents = extents;
         }
        /// <summary>
         /// TreeNodeのTagに格納されたTagNameを比較して同じレイヤーかどうかを判定する
