@@ -59,6 +59,7 @@ namespace MellaRix
         private bool gsvflag = false;
         private int gsvtotalsentence = 0;
         private int gsvsentencenumber = 0;
+        private int gsvlastsentence = 0; //チェックサムが合った直前のGSVの回数
 
         private int wlocation = 0;
 
@@ -586,11 +587,18 @@ namespace MellaRix
                                     break;
                                 case GP.GSV:
                                     // Only sentence 1 allocates gsvbuf and opens the set; later
-                                    // sentences add to it. Example: 12 satellites give 48 slots.
+                                    // sentences add to it only when the one before passed its
+                                    // checksum, else the set is closed. Example: 12 satellites
+                                    // give 48 slots.
                                     if (gsvsentencenumber == 1)
                                     {
                                         gsvbuf = new byte[4 * gsvnumber][];
                                         gsvflag = true;
+                                        gsvlastsentence = 0;
+                                    }
+                                    else if (gsvsentencenumber != gsvlastsentence + 1)
+                                    {
+                                        gsvflag = false;
                                     }
                                     // Each sentence carries up to 4 satellites of 4 fields, so
                                     // sentence n starts at slot (n - 1) * 16; sentence 3 starts at
@@ -728,8 +736,9 @@ namespace MellaRix
                                 case GP.GSV:
 
                                     // A set is published only when its last sentence passes the
-                                    // checksum; a set whose sentence 1 was missed never reaches
-                                    // GPGSV.
+                                    // checksum; a set with a sentence missed or failed never
+                                    // reaches GPGSV.
+                                    gsvlastsentence = gsvsentencenumber;
                                     if (gsvflag == true && gsvtotalsentence == gsvsentencenumber)
                                     {
                                         gsvflag = false;
@@ -738,6 +747,10 @@ namespace MellaRix
                                     break;
 
                             }
+                        }
+                        else if (gpmode == GP.GSV)
+                        {
+                            gsvflag = false; //チェックサム違いのGSVは組を閉じる
                         }
                         mode = 0;
                         break;

@@ -137,10 +137,15 @@ namespace MellaRix.Tests
         {
             const string gsv1 = "$GPGSV,2,1,08,04,40,083,46,05,17,308,41,09,07,344,39,12,22,228,45*7B\r\n";
             const string gsv2 = "$GPGSV,2,2,08,17,55,120,44,20,33,045,42,25,12,190,38,29,64,275,47*7C\r\n";
+            const string three1 = "$GPGSV,3,1,09,04,40,083,46,05,17,308,41,09,07,344,39,12,22,228,45*7B\r\n";
+            const string three2 = "$GPGSV,3,2,09,17,55,120,44,20,33,045,42,25,12,190,38,29,64,275,47*7C\r\n";
+            const string three3 = "$GPGSV,3,3,09,31,18,150,40*4B\r\n";
             using (GpsFixture gps = new GpsFixture())
             {
                 gps.Form.Connect(gps.Port, 4800, 8);
                 gps.Send(gsv2);
+                // 途中の文がチェックサム違いの組、途中の文が欠けた組
+                gps.Send(three1 + three2.Replace("*7C", "*7D") + three3 + three1 + three3);
                 gps.Send("$GPVTG,0.0,T,,M,0.0,N,0.0,K,A*0D\r\n");
                 GpsFixture.WaitFor(() => gps.Form.GPSm.GPVTG != null);
                 Assert.Null(gps.Form.GPSm.GPGSV);
