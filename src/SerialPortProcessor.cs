@@ -263,7 +263,7 @@ namespace MellaRix
         /// Moves to toMode and folds the accepted byte into the checksum. Every byte between '$'
         /// and '*' must pass through here or through the explicit XORs in modes 23 and 27.
         /// </summary>
-        private void A(int toMode, byte inData)
+        private void Accept(int toMode, byte inData)
         {
             mode = toMode;
             checksum ^= inData;
@@ -304,7 +304,7 @@ namespace MellaRix
                     case 1: //Gにデータよる状態遷移
                        if (data[i] == 0x47) //0x47 "G"  ならば
                        {
-                           A(2, data[i]); //データ判定状態遷移　次は"P"モード
+                           Accept(2, data[i]); //データ判定状態遷移　次は"P"モード
 
                        }
                        else
@@ -315,7 +315,7 @@ namespace MellaRix
                     case 2: //Pによる状態遷移
                         if (data[i] == 0x50) //0x50 "P" ならば
                         {
-                            A(3, data[i]); //データ判定状態遷移　次は"R","G","V"いずれかのモード
+                            Accept(3, data[i]); //データ判定状態遷移　次は"R","G","V"いずれかのモード
 
                         }
                         else
@@ -330,19 +330,19 @@ namespace MellaRix
                         {
                             case 0x52://0x52 "R" ならば
                                 
-                                A(4, data[i]);                               
+                                Accept(4, data[i]);                               
 
                                 break;
 
                             case 0x47://0x47 "G" ならば
 
-                                A(6, data[i]);                                 
+                                Accept(6, data[i]);                                 
 
                                 break;
 
                             case 0x56://0x56 "V" ならば
 
-                                A(9, data[i]);                                 
+                                Accept(9, data[i]);                                 
 
                                 break;
 
@@ -355,7 +355,7 @@ namespace MellaRix
                     case 4: //"M"による状態遷移
                         if (data[i] == 0x4D) //0x4D "M" ならば
                         {
-                            A(5, data[i]); //データ判定状態遷移　次は"C"モード
+                            Accept(5, data[i]); //データ判定状態遷移　次は"C"モード
 
 
                         }
@@ -369,7 +369,7 @@ namespace MellaRix
                         {
                             // RMC, GGA, GSA and VTG jump straight to 22 after their name; only GSV
                             // passes through header states 14 to 21.
-                            A(22, data[i]);
+                            Accept(22, data[i]);
                             gpmode = GP.RMC;
 
                         }
@@ -383,12 +383,12 @@ namespace MellaRix
                         {
                             case 0x47://0x47 "G" ならば
 
-                                A(7, data[i]);
+                                Accept(7, data[i]);
                                 break;
 
                             case 0x53://0x53 "S" ならば
 
-                                A(8, data[i]);
+                                Accept(8, data[i]);
                                 break;
 
                             default:
@@ -400,7 +400,7 @@ namespace MellaRix
                     case 7: //"A"による状態遷移
                         if (data[i] == 0x41) //0x41 "A" ならば
                         {
-                            A(22, data[i]);
+                            Accept(22, data[i]);
                             gpmode = GP.GGA;
 
                         }
@@ -414,7 +414,7 @@ namespace MellaRix
                         {
                             case 0x41://0x41 "A" ならば
 
-                                A(22, data[i]);
+                                Accept(22, data[i]);
                                 gpmode = GP.GSA;
                                 break;
 
@@ -422,7 +422,7 @@ namespace MellaRix
 
                                 // GSV reads its header first: total sentences, this sentence's
                                 // number and satellites in view, each followed by a comma.
-                                A(14, data[i]); 
+                                Accept(14, data[i]); 
                                 gpmode = GP.GSV;
                                 break;
 
@@ -436,7 +436,7 @@ namespace MellaRix
                     case 9: //"T"による状態遷移
                         if (data[i] == 0x54) //0x54 "T" ならば
                         {
-                            A(10, data[i]);
+                            Accept(10, data[i]);
                         }
                         else
                         {
@@ -446,7 +446,7 @@ namespace MellaRix
                     case 10: //"G"による状態遷移
                         if (data[i] == 0x47) //0x47 "G" ならば
                         {
-                            A(22, data[i]);
+                            Accept(22, data[i]);
                             gpmode = GP.VTG;
                         }
                         else
@@ -457,7 +457,7 @@ namespace MellaRix
                     case 14: //","による状態遷移
                         if (data[i] == 0x2C) //0x2C "," ならば
                         {
-                            A(16, data[i]);
+                            Accept(16, data[i]);
                         }
                         else
                         {
@@ -472,19 +472,19 @@ namespace MellaRix
                                 // Only 1 to 3 sentences per set are accepted; any other digit
                                 // drops the sentence.
                                 gsvtotalsentence = 1;
-                                A(17, data[i]);
+                                Accept(17, data[i]);
                                 break;
 
                            case 0x32://0x32 "2" ならば
 
                                 gsvtotalsentence = 2;
-                                A(17, data[i]);
+                                Accept(17, data[i]);
                                 break;
 
                            case 0x33://0x33 "3" ならば
 
                                 gsvtotalsentence = 3;
-                                A(17, data[i]);
+                                Accept(17, data[i]);
                                 break;
 
                            default:
@@ -495,7 +495,7 @@ namespace MellaRix
                     case 17: //","による状態遷移
                         if (data[i] == 0x2C) //0x2C "," ならば
                         {
-                            A(18, (data[i]));
+                            Accept(18, data[i]);
                         }
                         else
                         {
@@ -509,19 +509,19 @@ namespace MellaRix
                             case 0x31://0x31 "1" ならば
 
                                 gsvsentencenumber = 1;
-                                A(19, data[i]);
+                                Accept(19, data[i]);
                                 break;
 
                             case 0x32://0x32 "2" ならば
 
                                 gsvsentencenumber = 2;
-                                A(19, data[i]);
+                                Accept(19, data[i]);
                                 break;
 
                             case 0x33://0x33 "3" ならば
 
                                 gsvsentencenumber = 3;
-                                A(19, data[i]);
+                                Accept(19, data[i]);
                                 break;
 
                             default:
@@ -532,7 +532,7 @@ namespace MellaRix
                     case 19: //","による状態遷移
                         if (data[i] == 0x2C) //0x2C "," ならば
                         {
-                            A(20, data[i]);
+                            Accept(20, data[i]);
                         }
                         else
                         {
@@ -546,7 +546,7 @@ namespace MellaRix
                         if ((data[i] == 0x30) || (data[i] == 0x31))
                         {
                             gsvnumber += (data[i] - 0x30) * 10; 
-                            A(21, data[i]);
+                            Accept(21, data[i]);
                         }
                         else
                         {
@@ -557,7 +557,7 @@ namespace MellaRix
                         if ((0x30 <= data[i]) && (data[i] <= 0x39))
                         {
                             gsvnumber += data[i] - 0x30;
-                            A(22, data[i]);
+                            Accept(22, data[i]);
                         }
                         else
                         {
@@ -568,7 +568,7 @@ namespace MellaRix
                     case 22: //","による状態遷移
                         if (data[i] == 0x2C) //0x2C "," ならば
                         {
-                            A(23, data[i]);
+                            Accept(23, data[i]);
                             commacount = 0;
                             wlocation = 0;
                             switch (gpmode)
