@@ -87,12 +87,12 @@ namespace MellaRix
         /// <summary>
         /// Earth Corrdinate to UTM Corrdinate..
         /// </summary>
-        /// <param name="φ">ratitude</param>
+        /// <param name="φ">latitude</param>
         /// <param name="λ">longitude</param>
         /// <param name="CS">Corrdinate System</param>
-        /// <param name="ratitude">Transformed longitude in ratitude.</param>
-        /// <param name="longitude">Transformed ratitude in longitude</param>
-        public static void Transform(double φ, double λ, int CS, ref double ratitude, ref double longitude)
+        /// <param name="x">Transformed X, northward from the zone origin.</param>
+        /// <param name="y">Transformed Y, eastward from the zone origin.</param>
+        public static void Transform(double φ, double λ, int CS, ref double x, ref double y)
         {
             // CS is a zero-based index into the 19 zone tables. Any value outside 0..18 makes this
             // ReadOnlyCollection lookup throw ArgumentOutOfRangeException.
@@ -100,17 +100,17 @@ namespace MellaRix
             double sinλλ0 = sin(λ - λ0[CS]);
             // 2√n/(1+n) is the eccentricity e expressed through n. φ is in degrees, because the
             // local sin helper converts degrees to radians.
-            double cosh_t = Math.Sinh(atanh(sin(φ)) - 2 * Math.Sqrt(n) / (1 + n) * atanh(2 * Math.Sqrt(n) / (1 + n) * sin(φ)));
-            double sqrt_cosh_t = Math.Sqrt(1 + cosh_t * cosh_t);
+            double t = Math.Sinh(atanh(sin(φ)) - 2 * Math.Sqrt(n) / (1 + n) * atanh(2 * Math.Sqrt(n) / (1 + n) * sin(φ)));
+            double t_ = Math.Sqrt(1 + t * t);
             // When λ - λ0 is 90 degrees the divisor is 0, and Atan of the resulting infinity gives
             // π/2.
-            double ξ1d = Math.Atan(cosh_t / cosλλ0);
-            double η1d = atanh(sinλλ0 / sqrt_cosh_t);
+            double ξ1d = Math.Atan(t / cosλλ0);
+            double η1d = atanh(sinλλ0 / t_);
 
-            // Subtracting S_[CS] measures this output from the zone origin's latitude. The first
-            // output takes the ξ term and the second the η term, whatever the parameter names say.
-            ratitude = A_ * (ξ1d + tempforx(ξ1d, η1d)) - S_[CS];
-            longitude = A_ * (η1d + tempfory(ξ1d, η1d));
+            // Subtracting S_[CS] measures x from the zone origin's latitude. x takes the ξ term and
+            // y the η term.
+            x = A_ * (ξ1d + tempforx(ξ1d, η1d)) - S_[CS];
+            y = A_ * (η1d + tempfory(ξ1d, η1d));
         }
 
         /// <summary>
